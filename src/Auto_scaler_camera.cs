@@ -64,9 +64,9 @@ public class Auto_scaler_camera : MonoBehaviour
             {
                 value = 1.0f;
             }
-            else if(actual_with != Screen.width)
+            else if(actual_heigh != Screen.height)
             {
-                // El ancho indica cual es el cambio
+                // El alto indica cual es el cambio
                 value = rule_of_tree(heigh_reference, scale_y_reference, Screen.height);
             }
 
