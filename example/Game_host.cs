@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -86,8 +85,7 @@ public static class Game_host
     public static string state()
     {
         List<string> lines = new List<string>();
-        GameObject loading = (GameObject)typeof(Scene_Management).GetField("loading_camera", BindingFlags.Instance | BindingFlags.NonPublic)
-            .GetValue(Scene_Management._instance);
+        GameObject loading = loading_camera();
         lines.Add($"frame {Time.frameCount} | scene {SceneManager.GetActiveScene().name} | screen {Screen.width}x{Screen.height}");
         lines.Add($"menu {(Scenes.main_menu != null && Scenes.main_menu.canvas.activeInHierarchy ? "shown" : "hidden")}"
             + $" | loading camera {(loading != null && loading.activeInHierarchy ? "on" : "off")}");
@@ -125,6 +123,10 @@ public static class Game_host
                 lines.Add($"{scaled.gameObject.name} scale {v(scaled.transform)}");
         return string.Join(Environment.NewLine, lines);
     }
+
+    // The kept Scene_Management's private serialized field.
+    public static GameObject loading_camera() =>
+        (GameObject)Scenes.loading_camera_field.GetValue(Scene_Management._instance);
 
     static string f(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
     static string v(Transform t) => $"({f(t.localScale.x)}, {f(t.localScale.y)}) at ({f(t.localPosition.x)}, {f(t.localPosition.y)})";

@@ -15,6 +15,9 @@ public static class Scenes
     public static Main_menu main_menu;
     public static Scene_Management scene_management;
     public static Scaler scaler;
+    // A private serialized field, set as the loader sets it.
+    public static readonly FieldInfo loading_camera_field =
+        typeof(Scene_Management).GetField("loading_camera", BindingFlags.Instance | BindingFlags.NonPublic);
     public static List<Auto_Scaler> scaled = new List<Auto_Scaler>();
 
     // Level
@@ -25,6 +28,7 @@ public static class Scenes
     public static Object_noise_continue noise_continue;
     public static Object_noise_delay noise_delay;
     public static Slider noise_slider, calm_slider;
+    public static Icon noise_icon, calm_icon;
     public static SpriteRenderer key_to_press, next_key_to_press, next_text;
     public static Animator correct_effect;
     public static Auto_scaler_camera hud;
@@ -48,8 +52,7 @@ public static class Scenes
         GameObject loading = make("Loading camera", management.transform);
         loading.AddComponent<Camera>();
         loading.SetActive(false);
-        // A private serialized field, set as the loader sets it.
-        typeof(Scene_Management).GetField("loading_camera", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(scene_management, loading);
+        loading_camera_field.SetValue(scene_management, loading);
 
         GameObject canvas = make("Canvas");
         main_menu = canvas.AddComponent<Main_menu>();
@@ -129,8 +132,8 @@ public static class Scenes
         hud.this_camera = level_camera;
         noise_slider = info_bar("Noise bar", hud_object.transform, true);
         calm_slider = info_bar("Calm bar", hud_object.transform, false);
-        make("Noise icon", hud_object.transform, -7, 4).AddComponent<Icon>();
-        make("Calm icon", hud_object.transform, 7, 4).AddComponent<Icon>();
+        noise_icon = make("Noise icon", hud_object.transform, -7, 4).AddComponent<Icon>();
+        calm_icon = make("Calm icon", hud_object.transform, 7, 4).AddComponent<Icon>();
         key_to_press = make("Key to press", hud_object.transform, -1, -4, "Key_to_press").AddComponent<SpriteRenderer>();
         next_key_to_press = make("Next key to press", hud_object.transform, 1, -4, "Next_key_to_press").AddComponent<SpriteRenderer>();
         next_text = make("Next text", hud_object.transform, 1, -3, "Next_text").AddComponent<SpriteRenderer>();
