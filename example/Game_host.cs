@@ -38,7 +38,7 @@ public static class Game_host
                 () => Scenes.main_menu.load_scene("Level"));
         if (command == "click finish")
             return click(Scenes.finish != null && Scenes.finish.button.activeInHierarchy, "finish button",
-                Scenes.finish.finish_game);
+                () => Scenes.finish.finish_game());
         if (words.Length == 3 && words[0] + " " + words[1] == "click resolution" && int.TryParse(words[2], out int index))
             return click(Scenes.scaler != null && Scenes.scaler.gameObject.activeInHierarchy, "resolution menu",
                 () => Scenes.scaler.change_screen_size_indexchange(index));
@@ -47,9 +47,10 @@ public static class Game_host
 
     static string key(string name, int count)
     {
-        if (!char.IsLetter(name[0]) || !Enum.TryParse(name, true, out KeyCode code))
+        string known = Array.Find(Enum.GetNames<KeyCode>(), n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
+        if (known == null)
             return "unknown key: " + name;
-        return frames(code, count);
+        return frames(Enum.Parse<KeyCode>(known), count);
     }
 
     // The key is held for every frame and pressed down on the first, where a letter types itself.
