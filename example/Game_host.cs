@@ -34,10 +34,10 @@ public static class Game_host
         if (words.Length == 2 && words[0] == "wait" && int.TryParse(words[1], out count) && count > 0)
             return frames(null, count);
         if (command == "click play")
-            return click(Scenes.main_menu != null && Scenes.main_menu.canvas.activeInHierarchy, "play button",
+            return click(menu_shown(), "play button",
                 () => Scenes.main_menu.load_scene("Level"));
         if (command == "click finish")
-            return click(Scenes.finish != null && Scenes.finish.button.activeInHierarchy, "finish button",
+            return click(finish_shown(), "finish button",
                 () => Scenes.finish.finish_game());
         if (words.Length == 3 && words[0] + " " + words[1] == "click resolution" && int.TryParse(words[2], out int index))
             return click(Scenes.scaler != null && Scenes.scaler.gameObject.activeInHierarchy, "resolution menu",
@@ -88,7 +88,7 @@ public static class Game_host
         List<string> lines = new List<string>();
         GameObject loading = loading_camera();
         lines.Add($"frame {Time.frameCount} | scene {SceneManager.GetActiveScene().name} | screen {Screen.width}x{Screen.height}");
-        lines.Add($"menu {(Scenes.main_menu != null && Scenes.main_menu.canvas.activeInHierarchy ? "shown" : "hidden")}"
+        lines.Add($"menu {(menu_shown() ? "shown" : "hidden")}"
             + $" | loading camera {(loading != null && loading.activeInHierarchy ? "on" : "off")}");
         Character player = Scenes.player;
         if (player != null)
@@ -116,7 +116,7 @@ public static class Game_host
                 if (level.game_finish && camera.transform.localPosition.x == at.position.x && camera.transform.localPosition.y == at.position.y)
                     view = " at the " + name + " view";
             lines.Add((level.game_finish ? "game finished" + view : "game running")
-                + $" | finish button {(Scenes.finish != null && Scenes.finish.button.activeInHierarchy ? "shown" : "hidden")}"
+                + $" | finish button {(finish_shown() ? "shown" : "hidden")}"
                 + $" | HUD scale {v(Scenes.hud.transform)}");
         }
         foreach (Auto_Scaler scaled in Scenes.scaled)
@@ -128,6 +128,9 @@ public static class Game_host
     // The kept Scene_Management's private serialized field.
     public static GameObject loading_camera() =>
         (GameObject)Scenes.loading_camera_field.GetValue(Scene_Management._instance);
+
+    static bool menu_shown() => Scenes.main_menu != null && Scenes.main_menu.canvas.activeInHierarchy;
+    static bool finish_shown() => Scenes.finish != null && Scenes.finish.button.activeInHierarchy;
 
     static string f(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
     static string v(Transform t) => $"({f(t.localScale.x)}, {f(t.localScale.y)}) at ({f(t.localPosition.x)}, {f(t.localPosition.y)})";
