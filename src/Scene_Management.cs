@@ -92,5 +92,8 @@ public class Scene_Management : MonoBehaviour
             // Up a frame
             yield return null;
         }
+
+        // The new scene is active and its own camera renders
+        loading_camera.SetActive(false);
     }
 }

@@ -22,6 +22,8 @@ public class Menu_tests
         Play.type("wait 1");
         Assert.Equal("Level", SceneManager.GetActiveScene().name);
         Assert.Same(first, Scene_Management._instance);
+        Play.type("wait 1");
+        Assert.False(Game_host.loading_camera().activeSelf);
     }
 
     [Fact]
