@@ -106,10 +106,6 @@ public class Auto_Scaler : MonoBehaviour
     /// </summary>
     public float rule_of_tree(float x, float y, float z)
     {
-        float result = 0.0f;
-
-        result = (z * y) / x;
-
-        return result;
+        return (z * y) / x;
     }
 }

@@ -137,10 +137,6 @@ public class Auto_scaler_camera : MonoBehaviour
     // Regla de tres para realizar los cambios
     public float rule_of_tree(float x, float y, float z)
     {
-        float result = 0.0f;
-
-        result = (z * y) / x;
-
-        return result;
+        return (z * y) / x;
     }
 }

@@ -51,10 +51,6 @@ public class Bar_instrument : MonoBehaviour
     // Calcula los cambios de escala
     public float rule_of_tree(float x, float y, float z)
     {
-        float result = 0.0f;
-
-        result = (z * y) / x;
-
-        return result;
+        return (z * y) / x;
     }
 }
