@@ -66,7 +66,7 @@ public class Level_Controller : MonoBehaviour
                 foreach (Instrument aux in list_instrument)
                 {
                     if (!aux.complete)
-                        win = false; ;
+                        win = false;
                 }
 
                 if (win)
